@@ -377,8 +377,13 @@ namespace KNmMprnoBD
             g_valueA = valueA;
             g_valueB = valueB;
 
-            // The channel is replaced on every call and the previous one is not closed here; the
-            // two values are also stored so a reconnect can build the channel the same way.
+            // The channel is replaced on every call, so the previous one is aborted first to
+            // release its connection; the two values are also stored so a reconnect can build
+            // the channel the same way.
+            if (com != null)
+            {
+                ((IClientChannel)com).Abort();
+            }
             com = new KactusDiscovery.ServiceWrapper<ServiceReference.IAppServerWcf>(valueA, valueB).Channel;
         }
 
