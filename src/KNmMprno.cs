@@ -45,8 +45,8 @@ namespace KNmMprnoBD
         private object g_data_in; 
         private object g_data_out; 
         private string g_Txterror; 
-        private string g_valueA; 
-        private string g_valueB; 
+        private string g_host; 
+        private string g_port; 
 
         #endregion
     
@@ -71,7 +71,7 @@ namespace KNmMprnoBD
             // Set_Appserver must have been called and ProgramLogin must have succeeded at least
             // once, because both stored pairs are replayed here; before that they are null and the
             // rebuild cannot reproduce the original session.
-            Set_Appserver(g_valueA,g_valueB);
+            Set_Appserver(g_host,g_port);
             // A login result of 1 is treated as failure here; ProgramLogin itself returns 0 on a
             // communication or timeout error, so a second drop during reconnect is not caught by
             // this check and the retry call then raises its own exception.
@@ -374,8 +374,8 @@ namespace KNmMprnoBD
 
         public void Set_Appserver(string valueA, string valueB)
         {
-            g_valueA = valueA;
-            g_valueB = valueB;
+            g_host = valueA;
+            g_port = valueB;
 
             // The channel is replaced on every call, so the previous one is aborted first to
             // release its connection; the two values are also stored so a reconnect can build

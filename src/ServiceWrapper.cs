@@ -14,12 +14,12 @@ namespace KactusDiscovery
         /// </summary>
         public T Channel { get; private set; }
 
-        /// <param name="valueA">Host name or address of the application server</param>
-        /// <param name="valueB">TCP port of the application server</param>
-        public ServiceWrapper(string valueA, string valueB)
+        /// <param name="host">Host name or address of the application server</param>
+        /// <param name="port">TCP port of the application server</param>
+        public ServiceWrapper(string host, string port)
         {
             ChannelFactory<T> factory = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.None),
-                new EndpointAddress("net.tcp://" + valueA + ":" + valueB + "/"));
+                new EndpointAddress("net.tcp://" + host + ":" + port + "/"));
             KnownTypesSerializerBehavior.Apply(factory.Endpoint.Contract);
             Channel = factory.CreateChannel();
         }
