@@ -159,24 +159,24 @@ namespace KNmMprnoBD
                 Params = "";
             }
 
-            object[] s_; 
-            // The DBNull test is already excluded by the replacement above, so any non-array
-            // value, including the empty string, is wrapped as a one-element array because the
-            // service contract takes object[] by reference.
-            if (Params is object[] && !(Params is System.DBNull))
+            object[] x_params; 
+            // Any non-array value, including the empty string that replaced DBNull above, is
+            // wrapped as a one-element array because the service contract takes object[] by
+            // reference.
+            if (Params is object[])
             {
-               s_ = (object[]) Params;
+               x_params = (object[]) Params;
             }
             else 
             {
-                s_ = new object[1]; 
-                s_[0] = Params;
+                x_params = new object[1]; 
+                x_params[0] = Params;
             }
 
             try
             {
                 object oRetorno;
-                oRetorno = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref s_, ref OwnerData);
+                oRetorno = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref x_params, ref OwnerData);
                 // Params is cleared to an empty string after the call, so the caller never
                 // receives the parameter array the service may have changed through the reference.
                 Params = "";
@@ -191,7 +191,7 @@ namespace KNmMprnoBD
             {
                 InicializaServer();
                 object oRetorno;
-                oRetorno = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref s_, ref OwnerData);
+                oRetorno = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref x_params, ref OwnerData);
                 Params = "";
                 return oRetorno;
 
@@ -200,7 +200,7 @@ namespace KNmMprnoBD
             {
                 InicializaServer();
                 object oRetorno;
-                oRetorno = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref s_, ref OwnerData);
+                oRetorno = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref x_params, ref OwnerData);
                 Params = "";
                 return oRetorno;
 
@@ -213,26 +213,26 @@ namespace KNmMprnoBD
         public object AS_DataRequest(string ProviderName, object Data)
         {
 
-            object[] s_; 
+            object[] x_datos; 
 
             // Any non-DBNull value is cast directly to object[], so a scalar or other non-array
-            // input throws InvalidCastException, which the final handler below reports as a
-            // COMException.
+            // input throws InvalidCastException; the cast lies before the try, so the caller gets
+            // that exception itself, not a COMException.
             if (!(Data is System.DBNull))
             {
-                s_ = (object[]) Data;
+                x_datos = (object[]) Data;
             } 
             else 
             {
                 // DBNull becomes a one-element array holding an empty string, because the service
                 // contract requires object[].
-                s_ = new object[1]; 
-                s_[0] = "";
+                x_datos = new object[1]; 
+                x_datos[0] = "";
             }
 
             try
             {
-                return com.AS_DataRequest(ProviderName, s_);
+                return com.AS_DataRequest(ProviderName, x_datos);
 
             }
             catch (FaultException ex)
@@ -242,7 +242,7 @@ namespace KNmMprnoBD
             catch (CommunicationException ex)
             {
                 InicializaServer();
-                return com.AS_DataRequest(ProviderName, s_);
+                return com.AS_DataRequest(ProviderName, x_datos);
 
             }
             catch (TimeoutException ex)
