@@ -106,7 +106,7 @@ namespace KNmMprnoBD
                 // their message is passed on.
                 throw new COMException(ex.Message);
             }
-            catch (CommunicationException ex)
+            catch (CommunicationException)
             {
                 // After a dropped channel, InicializaServer rebuilds the channel from the last
                 // Set_Appserver values and replays the last login input, so the retry below runs
@@ -124,7 +124,7 @@ namespace KNmMprnoBD
                     return oRetorno;
                 }
             }
-            catch (TimeoutException ex)
+            catch (TimeoutException)
             {
                 InicializaServer();
                 object oRetorno;
@@ -187,7 +187,7 @@ namespace KNmMprnoBD
             {
                 throw new COMException(ex.Message);
             }
-            catch (CommunicationException ex)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 object oRetorno;
@@ -196,7 +196,7 @@ namespace KNmMprnoBD
                 return oRetorno;
 
             }
-            catch (TimeoutException ex)
+            catch (TimeoutException)
             {
                 InicializaServer();
                 object oRetorno;
@@ -239,7 +239,7 @@ namespace KNmMprnoBD
             {
                 throw new COMException(ex.Message);
             }
-            catch (CommunicationException ex)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 return com.AS_DataRequest(ProviderName, x_datos);
@@ -268,7 +268,7 @@ namespace KNmMprnoBD
             {
                 throw new COMException(ex.Message);
             }
-            catch (CommunicationException ex)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 return com.AS_GetProviderNames();
@@ -294,7 +294,7 @@ namespace KNmMprnoBD
             {
                 throw new COMException(ex.Message);
             }
-            catch (CommunicationException ex)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 return com.AS_GetParams(ProviderName, ref OwnerData);
@@ -321,7 +321,7 @@ namespace KNmMprnoBD
             {
                 throw new COMException(ex.Message);
             }
-            catch (CommunicationException ex)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 return com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
@@ -608,8 +608,7 @@ namespace KNmMprnoBD
                 // Same rule: the input must be an object[], or the cast fails and is reported with
                 // the exception type name.
                 object[] x_datos = (object[])pDataIN;
-                int Resultado = com.GenerarRMT(x_datos);
-                return (Resultado);
+                return com.GenerarRMT(x_datos);
             }
             catch (FaultException ex)
             {
@@ -690,7 +689,7 @@ namespace KNmMprnoBD
             {
                 throw new COMException(ex.Message);
             }
-            catch (CommunicationException ex)
+            catch (CommunicationException)
             {
                 // The input is cast again after reconnecting because the variables declared inside
                 // the try block are not in scope in this handler.
@@ -702,7 +701,7 @@ namespace KNmMprnoBD
                 return (xRetorno);
 
             }
-            catch (TimeoutException ex)
+            catch (TimeoutException)
             {
                 InicializaServer();
                 object[] x_datos = (object[])pDataIN;
@@ -783,7 +782,7 @@ namespace KNmMprnoBD
             {
                 throw new COMException(ex.Message);
             }
-            catch (CommunicationException ex)
+            catch (CommunicationException)
             {
                 // Progreso reconnects and repeats the request once on a communication or timeout
                 // failure; a second failure inside this handler propagates uncaught by this
@@ -796,7 +795,7 @@ namespace KNmMprnoBD
                 return (xRetorno);
 
             }
-            catch (TimeoutException ex)
+            catch (TimeoutException)
             {
                 InicializaServer();
                 object[] x_datos = (object[])pDataIn;
