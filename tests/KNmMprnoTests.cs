@@ -47,7 +47,7 @@ namespace KNmMprnoBD.Tests
             return server;
         }
 
-        #region Una prueba por trabajo
+        #region Trabajos
 
         [Fact]
         public void ProgramLoginKeepsTheUserOrGivesTheError()
